@@ -2,9 +2,9 @@ using Microsoft.Win32;
 using Tobii.Cx.Popup.Common;
 using Tobii.Cx.Popup.Common.Utilities;
 
-namespace Tobii.PCEye.UpdateNotifier
+namespace Tobii.Cx.Popup.Common.SerialNumberProviders
 {
-    public class SerialNumberProvider : ISerialNumberProvider
+    public class PcEyeSerialNumberProvider : ISerialNumberProvider
     {
         private const string DefaultSerialNumberPcEye = "PCEYE";
         private const string DefaultSerialNumberPcEyeGo = "PCEGO";

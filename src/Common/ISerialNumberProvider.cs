@@ -1,0 +1,7 @@
+namespace Tobii.Cx.Popup.Common
+{
+    public interface ISerialNumberProvider
+    {
+        string SerialNumber { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Tobii.Cx.Popup.Common.SettingsProviders
+{
+    public interface ISettingsProvider
+    {
+        bool AutomaticUpdatesEnabled { get; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Tobii.Cx.Popup.Common.Utilities
+{
+    public enum PlatformIdentity
+    {
+        Desktop,
+        TobiiDevice
+    }
+}
