@@ -24,8 +24,7 @@ namespace Tobii.UpdateNotifier
 
         public void Run(string[] args)
         {
-            var lockPath = Path.Combine(Path.GetTempPath(), "Tobii.UpdateNotifier.lock");
-            using (var lockFile = new FileStream(lockPath, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite))
+            using (var lockFile = new FileStream(Path.Combine(Path.GetTempPath(), "Tobii.UpdateNotifier.lock"), FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite))
             {
                 try
                 {
@@ -36,30 +35,14 @@ namespace Tobii.UpdateNotifier
                     return;
                 }
 
-                if (!_settingsProvider.AutomaticUpdatesEnabled)
-                {
-                    return;
-                }
-
-                var update = AvailableUpdate.Find(ConfigurationManager.AppSettings["UpdateUrl"], _serialNumberProvider.SerialNumber, new Version(VersionInfo.FullBuildNumber));
+                var update = _settingsProvider.AutomaticUpdatesEnabled ? UpdateFeed.FindNewer(ConfigurationManager.AppSettings["UpdateUrl"], _serialNumberProvider.SerialNumber, new Version(VersionInfo.FullBuildNumber)) : null;
                 if (update != null)
                 {
-                    MainForm = CreatePopup(update);
+                    MainForm = new Form { Text = _nameProvider.Name };
+                    MainForm.Controls.Add(new Label { Dock = DockStyle.Fill, Text = String.Format(CultureInfo.InvariantCulture, "Version {0} is available at {1}", update[1], update[2]) });
                     Application.Run(this);
                 }
             }
-        }
-
-        private Form CreatePopup(AvailableUpdate update)
-        {
-            var label = new Label
-            {
-                Dock = DockStyle.Fill,
-                Text = String.Format(CultureInfo.InvariantCulture, "Version {0} is available at {1}", update.Version, update.DownloadUrl)
-            };
-            var popup = new Form { Text = _nameProvider.Name, Width = 480, Height = 120 };
-            popup.Controls.Add(label);
-            return popup;
         }
     }
 }
