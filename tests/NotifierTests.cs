@@ -34,7 +34,7 @@ namespace Tobii.PCEye.UpdateNotifier.Tests
         [Fact]
         public void FeedGivesOnlyANewerVersionForTheSerialNumber()
         {
-            var url = WriteFeed("PCEGO 2.0 go.exe\nPCEYE 1.6.0.400 pceye.exe");
+            var url = WriteFeed("PCEGO 2.0 go.exe\nGENPC 2.x genpc.exe\nPCEYE 1.6.0.400 pceye.exe");
             Assert.Equal(new[] { "PCEYE", "1.6.0.400", "pceye.exe" }, UpdateFeed.FindNewer(url, "PCEYE", new Version(1, 5)));
             Assert.Null(UpdateFeed.FindNewer(url, "PCEYE", new Version(1, 6, 0, 400)));
             Assert.Null(UpdateFeed.FindNewer(url, "GENPC", new Version(1, 5)));

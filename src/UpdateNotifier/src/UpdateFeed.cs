@@ -15,7 +15,7 @@ namespace Tobii.UpdateNotifier
                     var fields = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
                     if (fields.Length == 3 && fields[0] == serialNumber)
                     {
-                        return new Version(fields[1]) > currentVersion ? fields : null;
+                        return Version.TryParse(fields[1], out var version) && version > currentVersion ? fields : null;
                     }
                 }
             }
